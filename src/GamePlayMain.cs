@@ -649,6 +649,7 @@ public class GamePlayMain : Declaration_GamePlayMain
                 QAText_View(i);
             }
             C_TextField.AmAnswerWaku.Play();
+            PlayAnsButton();
         }
     }
     private void QuestionIndexInit()

@@ -5,6 +5,7 @@ public class ResultLoad : GameManager
 {
     protected override void Game_IStart()
     {
+        SceneResult();
     }
     void SceneResult()
     {
