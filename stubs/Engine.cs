@@ -453,7 +453,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-					if (f.IsNotSerialized || f.IsInitOnly) continue;
+					if (f.IsInitOnly) continue;
 					object v = f.GetValue(target);
 					if (f.FieldType == typeof(string)) { if (v == null) f.SetValue(target, string.Empty); }
 					else if (IsSerializableClass(f.FieldType))
