@@ -50,7 +50,7 @@ public static class Host
 	public static bool CanTap(GameObject button)
 	{
 		BoxCollider collider = button.GetComponent<BoxCollider>();
-		if (!button.activeInHierarchy || collider == null || !collider.enabled) return false;
+		if (!button.activeInHierarchy || collider == null || !collider.enabled || !OnScreen(button.transform)) return false;
 		GameObject cover = Cover();
 		return cover == null || IsUnder(button.transform, cover.transform);
 	}
@@ -66,6 +66,14 @@ public static class Host
 			if (child.GetComponentsInChildren<BoxCollider>().Any(c => c.enabled)) return child;
 		}
 		return null;
+	}
+
+	/// <summary>The screen is 640 x 960 around its centre: a button moved outside it cannot be tapped.</summary>
+	static bool OnScreen(Transform t)
+	{
+		float x = 0, y = 0;
+		for (; t != null; t = t.parent) { x += t.localPosition.x; y += t.localPosition.y; }
+		return Math.Abs(x) <= 320 && Math.Abs(y) <= 480;
 	}
 
 	static bool IsUnder(Transform t, Transform root)

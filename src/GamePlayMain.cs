@@ -804,9 +804,9 @@ public class GamePlayMain : Declaration_GamePlayMain
         if (QaCount > 0)
         {
             QaCount--;
-            // QaAnswer holds one tag per answer. With QaCount already advanced past the answer,
-            // cutting to QaCount - 1 characters removes that last answer.
-            QaAnswer = QaAnswer.Substring(0, QaCount);
+            // QaAnswer holds one tag per answer; the last is for question QaCount after the
+            // decrement, so cutting to QaCount - 1 characters removes that last answer.
+            QaAnswer = QaAnswer.Substring(0, QaCount - 1);
         }
         NoInitTextFlg = true;
         // The last answer was C or D (negative), so its absolute value restores the gauge, e.g.

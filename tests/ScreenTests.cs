@@ -1,0 +1,49 @@
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 2: move between screens.</summary>
+public class ScreenTests : HostTest
+{
+	[Fact]
+	public void TitleButtonFadesOutLoadsTheNextSceneWithItsSoundsAndFadesIn()
+	{
+		Host.Start();
+		GameObject app = GameObject.FindWithTag("AppManager");
+		GameObject oldPanel = GameObject.FindWithTag("MainPanel");
+		GameObject gallery = Obj("Gallery");
+		bool fadedOut = false;
+		string log = Capture(() =>
+		{
+			Assert.Equal("tapped Gallery", Host.Tap("Gallery"));
+			Assert.False(BtnActController.AppButtonFlg);
+			Host.Tap("Gallery"); // locked: ignored
+			Assert.True(RunUntil(() =>
+			{
+				if (Application.loadedLevelName != "SceneTop") return true;
+				if (Obj("Effect_Brack(Clone)") != null) fadedOut |= !Host.CanTap(gallery);
+				return false;
+			}, 3f));
+		});
+		Assert.True(fadedOut);
+		Assert.Equal("SceneGalleryList", Application.loadedLevelName);
+		Assert.Equal("SceneTop", AppSceneLoad.OldLoadString);
+		Assert.Single(Regex.Matches(log, @"\[scene\] SceneGalleryList"));
+		Assert.True(oldPanel == null && gallery == null);
+		Assert.True(app != null && app == GameObject.FindWithTag("AppManager"));
+		Host.Run(0.3f);
+		Assert.Equal(0f, GC.C_AudioManager._ReturnSoundLength("BGM_Top"));
+		Assert.Equal(30f, GC.C_AudioManager._ReturnSoundLength("BGM_GalleryList"));
+		Assert.NotNull(Obj("Effect_Brack(Clone)"));
+		Assert.False(CanTap("Title"));
+		Host.Run(1f);
+		Assert.Null(Obj("Effect_Brack(Clone)"));
+		Assert.True(CanTap("Title"));
+
+		log = Capture(() => Tap("Title"));
+		Assert.Equal("SceneTop", Application.loadedLevelName);
+		Assert.Contains("♪ BGM_Top", log);
+		Assert.True(CanTap("Start"));
+		Assert.Empty(EngineHost.Errors);
+	}
+}
