@@ -15,7 +15,7 @@ public class CsvTests : WorldTest
 		EngineHost.Build(() =>
 		{
 			app = new GameObject("AppManager").AddComponent<App_MainManager>();
-			for (int i = 0; i < texts.Length; i++) SetField(app, fields[i], new TextAsset(texts[i]));
+			for (int i = 0; i < texts.Length; i++) Scenes.Set(app, fields[i], new TextAsset(texts[i]));
 		});
 		return app;
 	}

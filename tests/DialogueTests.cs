@@ -26,7 +26,7 @@ public class DialogueTests : WorldTest
 			box.uLbViewTextField = label;
 			box.uisCharaName = nameSprite;
 			box.stCharaName_UISpriteName = new[] { "Name_A", "Name_B", "Name_C" };
-			SetField(box, "goTapButton", new GameObject("Tap"));
+			Scenes.Set(box, "goTapButton", new GameObject("Tap"));
 			listener = new GameObject("Scene").AddComponent<Listener>();
 		});
 		box.Set_SendMessage(listener.gameObject, "DialogueEnd");

@@ -7,8 +7,8 @@ public class SaveDataTests : WorldTest
 	static App_DataManager.ClassGameData Entry(string name, int parts, string init, string max)
 	{
 		var d = new App_DataManager.ClassGameData { PrsDataName = name, PrsMaxArray = parts };
-		SetField(d, "PrsDataInit", init);
-		SetField(d, "PrsDataMAX", max);
+		Scenes.Set(d, "PrsDataInit", init);
+		Scenes.Set(d, "PrsDataMAX", max);
 		return d;
 	}
 

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -25,17 +24,6 @@ public abstract class WorldTest : IDisposable
 	protected static void Run(float seconds)
 	{
 		for (float t = 0; t < seconds; t += 1f / 30f) EngineHost.Frame(1f / 30f);
-	}
-
-	/// <summary>Sets an inspector field (public or [SerializeField]) as the scene file would.</summary>
-	protected static void SetField(object target, string name, object value)
-	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null) { f.SetValue(target, value); return; }
-		}
-		throw new MissingFieldException(name);
 	}
 
 	/// <summary>What action prints to the Console.</summary>
