@@ -64,7 +64,6 @@ namespace UnityEngine
 		}
 		public void Stop() { current = null; }
 		public bool IsPlaying(string name) { return current == name && Time.time - start < currentLength; }
-		public bool isPlaying { get { return current != null && IsPlaying(current); } }
 	}
 
 	public class Material : Object

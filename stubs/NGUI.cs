@@ -1,5 +1,6 @@
 // Stand-in for NGUI: widgets (UIWidget, UISprite, UILabel), the atlas' sprite list, UIButtonColor,
 // and the tweens (UITweener, TweenAlpha, TweenColor, TweenPosition). Nothing is drawn.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -37,7 +38,7 @@ public class UIButtonColor : MonoBehaviour { }
 /// <summary>Moves a value from its start to its end over duration after delay; at the end it sends callWhenFinished to eventReceiver.</summary>
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
+	public enum Style { Once }
 	public Style style = Style.Once;
 	public float duration = 1f;
 	public float delay;
@@ -65,10 +66,8 @@ public abstract class UITweener : MonoBehaviour
 		if (!begun) { begun = true; startTime = Time.time + delay; }
 		if (Time.time < startTime) return;
 		factor += duration > 0f ? direction * Time.deltaTime / duration : direction;
-		bool finished = false;
-		if (style == Style.Loop) { if (factor > 1f) factor -= 1f; else if (factor < 0f) factor += 1f; }
-		else if (style == Style.PingPong) { if (factor > 1f || factor < 0f) { factor = factor > 1f ? 2f - factor : -factor; direction = -direction; } }
-		else if (factor >= 1f || factor <= 0f) { factor = factor > 1f ? 1f : (factor < 0f ? 0f : factor); finished = true; }
+		bool finished = factor >= 1f || factor <= 0f;
+		factor = Math.Min(1f, Math.Max(0f, factor));
 		OnUpdate(factor);
 		if (!finished) return;
 		enabled = false;
