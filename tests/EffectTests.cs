@@ -17,18 +17,7 @@ public class EffectTests : WorldTest
 
 	public EffectTests()
 	{
-		EngineHost.ResourceLoader = path =>
-		{
-			if (path != "Effect/Effect_Brack" && path != "Effect/Effect_White") return null;
-			GameObject go = new GameObject(path.Substring(7));
-			go.AddComponent<UISprite>();
-			TweenAlpha tw = go.AddComponent<TweenAlpha>();
-			tw.enabled = false;
-			tw.eventReceiver = go;
-			tw.callWhenFinished = "EndEvent";
-			go.AddComponent<Effect_Target>();
-			return go;
-		};
+		EngineHost.ResourceLoader = Scenes.Asset;
 		panel = new GameObject("EffectPanel") { tag = "EffectPanel" };
 		listener = new GameObject("Scene").AddComponent<Listener>();
 	}
