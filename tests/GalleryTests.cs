@@ -10,6 +10,7 @@ public class GalleryTests : HostTest
 	public void MiniGalleryShowsTheEndingPictureAndTheHeartOnlyForANewEnding()
 	{
 		Host.Start();
+		Assert.False(App_MainManager.Instance.GalleryNewHart());
 		App_MainManager.Instance._CharacterNo = 2;
 		App_MainManager.Instance._GalleryNo = 3;
 		App_MainManager.Instance._NewEndingView = true;
@@ -27,59 +28,55 @@ public class GalleryTests : HostTest
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	/// <summary>From the title: a round with the character, ended at once by the debug menu's ending button.</summary>
+	static void DebugEnding(int chara, int ending)
+	{
+		Tap("Start");
+		Tap("Chara" + chara);
+		Tap("Tap");
+		Tap("Tap");
+		Tap("Debug");
+		Tap("Ending" + ending);
+		Assert.Equal("SceneGallery", Application.loadedLevelName);
+	}
+
 	[Fact]
-	public void LastEndingOfTheLastCharacterUnlocksItsNoticeThenTheSpecialOne()
+	public void FourthEndingOpensItsNoticeAndTheLastCompleteCharacterTheSpecialOne()
 	{
 		PlayerPrefs.SetString("Gallery_Chara01", "11111");
-		PlayerPrefs.SetString("Gallery_Chara02", "11111");
-		PlayerPrefs.SetString("Gallery_Chara03", "11110");
+		PlayerPrefs.SetString("Gallery_Chara02", "10010");
+		PlayerPrefs.SetString("Gallery_Chara03", "11010");
 		Host.Start();
-		Tap("Gallery");
-		GameObject panel = GameObject.FindWithTag("MainPanel");
-		GameManager gm = panel.GetComponent<GameManager>();
-		Assert.True(gm.GalleryData_OpenCheck(2));
-		Assert.Equal("11111", PlayerPrefs.GetString("Gallery_Chara03"));
-		Assert.Equal("11111", App_MainManager.Instance._GalleryCharaData[2]);
-		Assert.True(App_MainManager.Instance._NewEndingView);
+		Assert.True(App_MainManager.Instance.GalleryNewHart());
+		DebugEnding(2, 2); // ending 3 still missing
+		Assert.Null(Obj("Window_GallaryInfo(Clone)"));
+		Assert.Equal("11010", PlayerPrefs.GetString("Gallery_Chara02"));
+		Tap("Title");
 
-		App_MainManager.Instance._CharacterNo = 3;
-		panel.SendMessage("WindowPopUpMenuOPEN", "GallaryInfo");
+		DebugEnding(3, 3);
 		Assert.Equal("九条 左之助のコンプエンディングが解放されました。", InfoText);
+		Assert.Equal("11111", PlayerPrefs.GetString("Gallery_Chara03"));
 		Assert.True(CanTap("Close"));
 		Assert.False(CanTap("Title"));
+		Tap("Close"); // character 2 is not complete: no special notice
+		Assert.Null(Obj("Window_GallaryInfo(Clone)"));
+		Assert.Equal("0", PlayerPrefs.GetString("Gallery_Special"));
+		Tap("Title");
 
+		DebugEnding(2, 3);
+		Assert.Equal("星崎 流依のコンプエンディングを解放されました。", InfoText);
 		Tap("Close");
 		Assert.Equal("1", PlayerPrefs.GetString("Gallery_Special"));
 		Assert.Equal("スペシャルエンディングが解放されました。", InfoText);
 		Tap("Close");
 		Assert.Null(Obj("Window_GallaryInfo(Clone)"));
 		Assert.True(CanTap("Title"));
-		Assert.Empty(EngineHost.Errors);
-	}
 
-	[Fact]
-	public void IncompleteEndingsUnlockNothingAndUnlockedOnesAreLeftAlone()
-	{
-		Host.Start();
-		App_DataManager data = App_DataManager.Instance;
-		GameManager gm = GameObject.FindWithTag("MainPanel").GetComponent<GameManager>();
-		Assert.False(App_MainManager.Instance.GalleryNewHart());
-		foreach (int i in new[] { 0, 1, 3 }) data._SAVEdate("Gallery_Chara01", i, '1');
-		for (int i = 0; i < 5; i++) { data._SAVEdate("Gallery_Chara02", i, '1'); data._SAVEdate("Gallery_Chara03", i, '1'); }
-		gm.GalleryData_LoadtoSet();
-		Assert.True(App_MainManager.Instance.GalleryNewHart());
-		Assert.False(gm.GalleryData_OpenCheck(0));
-		Assert.Equal("11010", PlayerPrefs.GetString("Gallery_Chara01"));
-		Assert.False(gm.GalleryData_OpenCheck(1)); // already unlocked
-
-		data._SAVEdate("Gallery_Chara01", 2, '1');
-		gm.GalleryData_LoadtoSet();
-		Assert.False(gm.GalleryData_SpecialGalleryCheck()); // character 1's own flag is still 0
-		Assert.Equal("0", PlayerPrefs.GetString("Gallery_Special"));
-		Assert.True(gm.GalleryData_OpenCheck(0));
-		Assert.True(gm.GalleryData_SpecialGalleryCheck());
-		Assert.Equal("1", App_MainManager.Instance._GalleryCharaData[3]);
-		Assert.False(gm.GalleryData_SpecialGalleryCheck());
+		// already unlocked: the gallery opens nothing again
+		Application.LoadLevel("SceneGallery");
+		Host.Run(Host.TapSeconds);
+		Assert.Null(Obj("Window_GallaryInfo(Clone)"));
+		Assert.False(GameObject.FindWithTag("MainPanel").GetComponent<GameManager>().GalleryData_SpecialGalleryCheck());
 		Assert.Empty(EngineHost.Errors);
 	}
 }

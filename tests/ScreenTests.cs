@@ -31,7 +31,7 @@ public class ScreenTests : HostTest
 		Assert.Single(Regex.Matches(log, @"\[scene\] SceneGalleryList"));
 		Assert.True(oldPanel == null && gallery == null);
 		Assert.True(app != null && app == GameObject.FindWithTag("AppManager"));
-		Host.Run(0.3f);
+		Assert.Contains("♪ BGM_GalleryList", Capture(() => Host.Run(0.3f)));
 		Assert.Equal(0f, GC.C_AudioManager._ReturnSoundLength("BGM_Top"));
 		Assert.Equal(30f, GC.C_AudioManager._ReturnSoundLength("BGM_GalleryList"));
 		Assert.NotNull(Obj("Effect_Brack(Clone)"));
@@ -44,6 +44,11 @@ public class ScreenTests : HostTest
 		Assert.Equal("SceneTop", Application.loadedLevelName);
 		Assert.Contains("♪ BGM_Top", log);
 		Assert.True(CanTap("Start"));
+
+		App_MainManager.Instance._CharacterNo = 1;
+		log = Capture(() => { Application.LoadLevel("SceneResults"); Host.Run(0.3f); Application.LoadLevel("SceneGallery"); Host.Run(0.3f); });
+		Assert.Contains("♪ BGM_Results", log);
+		Assert.Contains("♪ BGM_GalleryPopUp", log);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
