@@ -31,10 +31,7 @@ public class GalleryTests : HostTest
 	/// <summary>From the title: a round with the character, ended at once by the debug menu's ending button.</summary>
 	static void DebugEnding(int chara, int ending)
 	{
-		Tap("Start");
-		Tap("Chara" + chara);
-		Tap("Tap");
-		Tap("Tap");
+		FromTitle(chara);
 		Tap("Debug");
 		Tap("Ending" + ending);
 		Assert.Equal("SceneGallery", Application.loadedLevelName);

@@ -54,6 +54,12 @@ public abstract class HostTest : WorldTest
 	protected static void ToRound(int chara)
 	{
 		Host.Start();
+		FromTitle(chara);
+	}
+
+	/// <summary>From the title: Start, the character chosen and its lines tapped through.</summary>
+	protected static void FromTitle(int chara)
+	{
 		Tap("Start");
 		Tap("Chara" + chara);
 		Tap("Tap");
