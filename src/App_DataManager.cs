@@ -151,6 +151,8 @@ public class App_DataManager : MonoBehaviour {
 				// Replaces exactly one character; for example, "000000000" with index 2 becomes
 				// "001000000". Index must be within the length.
 				C_GameData[i].PrsData = stTemp.Substring (0, Index) + Data + stTemp.Substring (Index + 1);
+				// SetPrsDate joins PrsArrayData again, so the parts take the new PrsData first.
+				ChangePrsArrayData(i);
 				SetPrsDate(i);
 				return;
 			}

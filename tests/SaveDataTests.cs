@@ -66,6 +66,9 @@ public class SaveDataTests : WorldTest
 		dm._SAVEdate("Gallery_Chara01", 4, '2');
 		Assert.Equal("10002", dm._ReturnGameData_string("Gallery_Chara01"));
 		Assert.Equal("10002", PlayerPrefs.GetString("Gallery_Chara01"));
+		dm._SAVEdate("GameSCV_A", 1); // a slot in parts
+		Assert.Equal("0100", dm._ReturnGameData_Arraystring("GameSCV_A")[0]);
+		Assert.StartsWith("0100,0000,", PlayerPrefs.GetString("GameSCV_A"));
 
 		dm._SAVEdate("Nope", 0);
 		Assert.False(PlayerPrefs.HasKey("Nope"));
