@@ -27,6 +27,7 @@ public class AudioManager : MonoBehaviour
 	/// MAX_SOUND means no fade is running; otherwise it is the slot being faded.
 	/// </summary>
 	private int st_IECoroutineControlINDEX = MAX_SOUND;	//使用配列保存.
+	private float st_IECoroutineVolume;					//フェード前の音量.
 	
 	SoundClass[] C_SoundClass = new SoundClass [MAX_SOUND];
 
@@ -309,8 +310,7 @@ public class AudioManager : MonoBehaviour
 					   && (null != C_SoundClass[Index].ASource.clip)
 					   && (SoundName[ReadOnlyIndex] == C_SoundClass[Index].SoundName))
 					{
-						// Stops a running fade on this slot so it cannot later restore the volume
-						// or stop it again.
+						// Ends a running fade on this slot, with its volume restored.
 						if( Index == st_IECoroutineControlINDEX )
 						{
 							StopIE_Coroutine();
@@ -377,10 +377,11 @@ public class AudioManager : MonoBehaviour
 			    && (SoundName == C_SoundClass[Index].SoundName)
 			    && C_SoundClass[Index].ASource.isPlaying))
 			{
-				// Only one fade runs at a time; starting a new one cancels the previous fade.
+				// Only one fade runs at a time; starting a new one ends the previous fade at once.
 				StopIE_Coroutine();
 				IE_Coroutine = IE_StopSoundEffect( Index , StopTime );
 				st_IECoroutineControlINDEX = Index;
+				st_IECoroutineVolume = C_SoundClass[Index].ASource.volume;
 				StartCoroutine( IE_Coroutine );
 				break;
 			}
@@ -394,6 +395,9 @@ public class AudioManager : MonoBehaviour
 		{
 			StopCoroutine(IE_Coroutine);
 			IE_Coroutine = null;
+			// A cut fade ends as a finished one: the sound stopped, its volume restored.
+			C_SoundClass[st_IECoroutineControlINDEX].ASource.Stop();
+			C_SoundClass[st_IECoroutineControlINDEX].ASource.volume = st_IECoroutineVolume;
 			st_IECoroutineControlINDEX = MAX_SOUND;
 		}
 	}
@@ -426,6 +430,8 @@ public class AudioManager : MonoBehaviour
 		C_SoundClass[Index].ASource.Stop();				//指定された音楽を停止する
 		// The original volume is restored after stopping, so the next Play starts at full level.
 		C_SoundClass[Index].ASource.volume = fVol;		
+		IE_Coroutine = null;
+		st_IECoroutineControlINDEX = MAX_SOUND;
 
 	}
 

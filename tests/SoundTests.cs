@@ -128,16 +128,24 @@ public class SoundTests : WorldTest
 		Assert.False(s.isPlaying);
 		Assert.Equal(0.8f, s.volume);
 
-		// A stop by name cancels a running fade: it no longer stops the sound nor restores the volume.
-		am._Play("BGM_Main");
-		am._StopEffect("BGM_Main", 1f);
-		Run(0.5f);
+		// A fade cut short stops its sound and restores its volume: by a stop by name, by a
+		// second fade, and by a batch stop or destroy that keeps the faded sound.
+		am._SetData("Voice", enumSoundType.NoType, true, 0.5f);
+		AudioSource v = Source("Voice");
+		void Fade(string name) { am._Play(name); am._StopEffect(name, 1f); Run(0.5f); }
+		Fade("BGM_Main");
 		am._Stop("BGM_Main");
-		float left = s.volume;
 		am._Play("BGM_Main");
-		Run(1f);
-		Assert.True(s.isPlaying);
-		Assert.Equal(left, s.volume);
+		Assert.Equal(0.8f, s.volume);
+		Fade("Voice");
+		am._StopEffect("BGM_Main", 1f);
+		Assert.Equal((false, 0.5f), (v.isPlaying, v.volume));
+		Fade("Voice");
+		am._Stop(false);
+		Assert.Equal((false, 0.5f), (v.isPlaying, v.volume));
+		Fade("Voice");
+		am._Destroy(false);
+		Assert.Equal((false, 0.5f, 2f), (v.isPlaying, v.volume, am._ReturnSoundLength("Voice")));
 		Assert.Empty(EngineHost.Errors);
 	}
 }
