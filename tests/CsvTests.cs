@@ -42,20 +42,21 @@ public class CsvTests : WorldTest
 	}
 
 	[Fact]
-	public void GridTakesItsWidthFromTheHeaderAndSearchesOneLine()
+	public void GridTakesItsWidthFromTheWidestLineAndSearchesOneLine()
 	{
-		string[,] t = MyCSVLoad.CSVLoad(new TextAsset("A,B,C\n1,,3\n,2\nnot,read"));
-		Assert.Equal(5, t.GetLength(0)); // lines + 1; the last line is not read
+		string[,] t = MyCSVLoad.CSVLoad(new TextAsset("A,B,C\n1,,3\n,2\nlast,line"));
+		Assert.Equal(5, t.GetLength(0)); // lines + 1
 		Assert.Equal(3, t.GetLength(1));
 		Assert.Equal(new[] { "1", "", "3" }, new[] { t[1, 0], t[1, 1], t[1, 2] });
 		Assert.Equal(new[] { "", "2", null }, new[] { t[2, 0], t[2, 1], t[2, 2] });
-		Assert.Null(t[3, 0]);
+		Assert.Equal("line", t[3, 1]); // no newline after it
+		Assert.Null(t[4, 0]);
 
 		Assert.Equal(1, MyCSVLoad._SearchGyou_ReturnIndex(t, 2, "3"));
-		Assert.Equal(-1, MyCSVLoad._SearchGyou_ReturnIndex(t, 0, "not"));
+		Assert.Equal(-1, MyCSVLoad._SearchGyou_ReturnIndex(t, 0, "none"));
 		Assert.Equal(1, MyCSVLoad._SearchRetu_ReturnIndex(t, 0, "B"));
 		Assert.Equal(-1, MyCSVLoad._SearchRetu_ReturnIndex(t, 2, "B"));
-		Assert.Throws<IndexOutOfRangeException>(() => MyCSVLoad.CSVLoad(new TextAsset("A\n1,2\n")));
+		Assert.Equal("2", MyCSVLoad.CSVLoad(new TextAsset("A\n1,2\n"))[1, 1]);
 	}
 
 	[Fact]

@@ -29,16 +29,13 @@ namespace MyLibrary_CSVLoad{
             int tableSize = 0;
             for (int i = 0; i < lines.Length; i++){
                 string[] row = SplitCsvLine(lines[i]);
+                // The widest line sets the column count.
                 tableSize = Mathf.Max(tableSize, row.Length);
-                // The break means only the first line sets the column count. Longer later rows
-                // throw IndexOutOfRange.
-                break;
             }
 
-            // Gives one extra row of nulls. The loop below skips the last line, so the last two
-            // rows stay null.
+            // Gives one extra row of nulls; the empty line after a final newline adds another.
             string[,] table = new string[lines.Length +1, tableSize];
-            for (int i = 0; i < lines.Length -1; i++){
+            for (int i = 0; i < lines.Length; i++){
                 string[] row = SplitCsvLine(lines[i]);
                 for (int j = 0; j < row.Length; j++){
                     // Quoted fields come back without their quotes. A doubled quote inside them is
