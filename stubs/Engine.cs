@@ -146,7 +146,7 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		public bool enabled = true;
+		public bool enabled { get; set; } = true;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -185,7 +185,18 @@ namespace UnityEngine
 		private Transform parentTf;
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Quaternion rotation;
+		public Quaternion localRotation;
+		/// <summary>The parent's rotation and the local one; adding Euler angles holds for turns about one axis.</summary>
+		public Quaternion rotation
+		{
+			get { return (object)parentTf == null ? localRotation : Turn(parentTf.rotation, localRotation, 1); }
+			set { localRotation = (object)parentTf == null ? value : Turn(value, parentTf.rotation, -1); }
+		}
+		static Quaternion Turn(Quaternion a, Quaternion b, float sign)
+		{
+			Vector3 p = a.eulerAngles, q = b.eulerAngles;
+			return Quaternion.Euler(new Vector3(p.x + sign * q.x, p.y + sign * q.y, p.z + sign * q.z));
+		}
 
 		public Transform parent
 		{

@@ -5,11 +5,11 @@ using Xunit;
 
 public class LibraryTests : WorldTest
 {
-	public class Holder
+	public class Holder : MonoBehaviour
 	{
-		public GameObject Effect { get; set; }
-		public Transform Parent { get; set; }
-		public string Label { get; set; }
+		public GameObject Effect;
+		public Transform Parent;
+		public string Label;
 	}
 
 	[Fact]
@@ -49,8 +49,11 @@ public class LibraryTests : WorldTest
 		MyMethod._setDepth(ref sprite, 7);
 		MyMethod._setDepth(ref bare, 7);
 		Assert.Equal(7, sprite.GetComponent<UISprite>().depth);
+		bare.transform.parent = new GameObject("Turned").transform;
+		bare.transform.parent.rotation = Quaternion.Euler(new Vector3(0, 0, 30));
 		MyMethod._setLocalRotate(ref bare, new Vector3(0, 0, 90));
-		Assert.Equal(new Vector3(0, 0, 90), bare.transform.rotation.eulerAngles);
+		Assert.Equal(new Vector3(0, 0, 90), bare.transform.localRotation.eulerAngles);
+		Assert.Equal(new Vector3(0, 0, 120), bare.transform.rotation.eulerAngles);
 
 		GameObject button = new GameObject("Button");
 		GameButtonManager gbm = button.AddComponent<GameButtonManager>();
@@ -82,10 +85,11 @@ public class LibraryTests : WorldTest
 	}
 
 	[Fact]
-	public void InstanceCleanupNullsPropertiesAndDestroysGameObjects()
+	public void InstanceCleanupNullsFieldsAndDestroysGameObjects()
 	{
 		GameObject fx = new GameObject("Fx"), parent = new GameObject("Parent");
-		Holder h = new Holder { Effect = fx, Parent = parent.transform, Label = "x" };
+		Holder h = new GameObject("Holder").AddComponent<Holder>();
+		(h.Effect, h.Parent, h.Label) = (fx, parent.transform, "x");
 		MyMethod._InstantiateObjectSDestroy(ref h, "Label", "Nope");
 		Assert.Null(h.Label);
 		Assert.Same(fx, h.Effect);
@@ -97,6 +101,7 @@ public class LibraryTests : WorldTest
 		EngineHost.Frame(1f / 30f);
 		Assert.True(fx == null);
 		Assert.True(parent != null); // a Transform is only let go
+		Assert.True(h != null && h.gameObject != null); // the script's own object stays
 	}
 
 	[Fact]
@@ -106,6 +111,7 @@ public class LibraryTests : WorldTest
 		Assert.Equal(6f, MyMethod.GreatestCommonDivisor(18, 12));
 		Assert.Equal(1f, MyMethod.GreatestCommonDivisor(7, 5));
 		Assert.Equal(0.5f, MyMethod.GreatestCommonDivisor(1f, 2.5f));
+		Assert.Equal(5f, MyMethod.GreatestCommonDivisor(0, 5));
 
 		Assert.Equal(1.3, MyMethod.ToHalfAdjust(1.25, 1));
 		Assert.Equal(-1.3, MyMethod.ToHalfAdjust(-1.25, 1));

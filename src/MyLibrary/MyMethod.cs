@@ -154,31 +154,31 @@ namespace MyLibrary{
         /// <param name="TargetClass">スクリプト未登録のTransformオブジェクト</param>
         /// <param name="PropertyName">対象を絞る場合は変数名を入力</param>
         public static void _InstantiateObjectSDestroy<T>(ref T TargetClass, params string[] PropertyName){
-            // Uses public properties only, not fields. Every non-null property is set to null, and
-            // only GameObject values are destroyed first.
-            System.Reflection.PropertyInfo[] fields = TargetClass.GetType().GetProperties();
+            // Uses public fields. Every non-null field is set to null, and only GameObject values
+            // are destroyed first.
+            System.Reflection.FieldInfo[] fields = TargetClass.GetType().GetFields();
 
             if (0 == PropertyName.Length){
-                foreach (System.Reflection.PropertyInfo field in fields){
-                    if (null != field.GetValue(TargetClass, null)){
+                foreach (System.Reflection.FieldInfo field in fields){
+                    if (null != field.GetValue(TargetClass)){
                         // field is never null inside foreach, so this check always passes.
-                        if (typeof(GameObject) == field.PropertyType && null != field){
-                            GameObject.Destroy((field.GetValue(TargetClass, null) as GameObject));
+                        if (typeof(GameObject) == field.FieldType && null != field){
+                            GameObject.Destroy((field.GetValue(TargetClass) as GameObject));
                         }
-                        field.SetValue(TargetClass, null, null);
+                        field.SetValue(TargetClass, null);
                     }
                 }
             }else{
                 foreach (string PropertyNameTxt in PropertyName){
-                    foreach (System.Reflection.PropertyInfo field in fields){
+                    foreach (System.Reflection.FieldInfo field in fields){
                         if (field.Name == PropertyNameTxt){
-                            if (null != field.GetValue(TargetClass, null)){
-                                if (typeof(GameObject) == field.PropertyType && null != field){
-                                    GameObject.Destroy((field.GetValue(TargetClass, null) as GameObject));
+                            if (null != field.GetValue(TargetClass)){
+                                if (typeof(GameObject) == field.FieldType && null != field){
+                                    GameObject.Destroy((field.GetValue(TargetClass) as GameObject));
                                 }
-                                field.SetValue(TargetClass, null, null);
+                                field.SetValue(TargetClass, null);
                             }
-                            // Stops at the first property with that name. Names that match nothing
+                            // Stops at the first field with that name. Names that match nothing
                             // are skipped.
                             break;
                         }
@@ -198,9 +198,14 @@ namespace MyLibrary{
                 DataB = tmp;
             }
 
+            // A zero divisor would give a NaN remainder; the divisor of a and 0 is a.
+            if (0 == DataB){
+                return DataA;
+            }
+
             float Rem;
             // Float % can leave small non-zero remainders with fractional inputs, so the loop may
-            // go on longer than expected. If DataB is 0, Rem is NaN and the loop never ends.
+            // go on longer than expected.
             while ((Rem = DataA % DataB) != 0){
                 DataA = DataB;
                 DataB = Rem;
@@ -247,8 +252,7 @@ namespace MyLibrary{
         /// <param name="goObj">対象オブジェクト</param>
         /// <param name="v3Rotate">回転値</param>
         public static void _setLocalRotate(ref GameObject goObj, Vector3 v3Rotate){
-            // Sets the world rotation, not localRotation, despite the name.
-            goObj.transform.rotation = Quaternion.Euler(v3Rotate);
+            goObj.transform.localRotation = Quaternion.Euler(v3Rotate);
         }
 
         /// <summary>
