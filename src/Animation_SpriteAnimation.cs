@@ -34,8 +34,8 @@ public class Animation_SpriteAnimation : Animation_DataLibrary
 	
 	private void OnValidate()
 	{
-		// Rebuilt on every inspector change so Mesh_r and objViewFlg stay index-aligned with the
-		// non-null animators.
+		// Rebuilt on every inspector change so Mesh_r and objViewFlg stay index-aligned with
+		// tk2SpAmS.
 		Mesh_r.Clear();
 		foreach( tk2dSpriteAnimator tk2Sp in tk2SpAmS)
 		{
@@ -43,9 +43,12 @@ public class Animation_SpriteAnimation : Animation_DataLibrary
 			{
 				Mesh_r.Add(tk2Sp.transform.GetComponent<MeshRenderer>());
 			}
+			else
+			{
+				// A null animator keeps its place, so later entries keep their indices.
+				Mesh_r.Add(null);
+			}
 		}
-		// A null animator is skipped, so later entries shift down and indices no longer match
-		// tk2SpAmS.
 		System.Array.Resize( ref objViewFlg, Mesh_r.Count );
 	}
 

@@ -25,8 +25,10 @@ public class NGUI_Render : MonoBehaviour {
 		//子供に同期する
 		Transform mTrans = this.transform;
 		for(int i = 0 ; i < mTrans.childCount ; i++){
-			// Only direct children are changed; grandchildren keep their own queue.
-			mTrans.GetChild(i).gameObject.renderer.material.renderQueue = RenderQueue;
+			// Only direct children with a renderer are changed; grandchildren keep their own queue.
+			if(null != mTrans.GetChild(i).gameObject.renderer){
+				mTrans.GetChild(i).gameObject.renderer.material.renderQueue = RenderQueue;
+			}
 		}
 	}
 	

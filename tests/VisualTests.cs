@@ -22,6 +22,7 @@ public class VisualTests : HostTest
 		EngineHost.Build(() =>
 		{
 			front = Mesh("Front", null);
+			Child("NoRenderer", front.gameObject);
 			child = Mesh("Child", front.gameObject);
 			grandchild = Mesh("Grandchild", child.gameObject);
 			front.gameObject.AddComponent<NGUI_Render>().RenderType = EnumRenderType.Flomt;
@@ -118,16 +119,17 @@ public class VisualTests : HostTest
 				anims[i] = meshes[i].gameObject.AddComponent<tk2dSpriteAnimator>();
 			}
 			player = go.AddComponent<Animation_SpriteAnimation>();
-			Scenes.Set(player, "tk2SpAmS", anims);
-			Scenes.Set(player, "objViewFlg", new[] { false, true });
-			Scenes.Set(player, "Mesh_r", new List<MeshRenderer>(meshes));
+			Scenes.Set(player, "tk2SpAmS", new[] { null, anims[0], anims[1] }); // an empty place first
+			Scenes.Set(player, "objViewFlg", new[] { false, false, true });
+			go.SendMessage("OnValidate"); // the editor builds Mesh_r
 		});
 		Assert.False(meshes[0].enabled);
 		Assert.True(meshes[1].enabled);
 
 		player.tl2d_SpriteAnimationPlay(0);
 		player.tl2d_SpriteAnimationPlay(1);
-		player.tl2d_SpriteAnimationPlay(2); // no such animation
+		player.tl2d_SpriteAnimationPlay(2);
+		player.tl2d_SpriteAnimationPlay(3); // no such animation
 		Run(0.5f);
 		Assert.True(meshes[0].enabled && anims[0].Playing);
 		Run(0.6f);
