@@ -35,12 +35,14 @@ public class Effect_Target : MonoBehaviour
 	{
 		if( blDestroyFlg && stEndEvent.Length > 0)
 		{
-			// This only logs, and the SendMessage on the next line still runs on a null target.
 			if( null == TargetObj )
 			{
 				Debug.LogError("Not TargetObj");
 			}
-			TargetObj.SendMessage( stEndEvent );
+			else
+			{
+				TargetObj.SendMessage( stEndEvent );
+			}
 
 			//EFマネージャでステータス初期化.
 			Effect_Manager.Effect_ObjDestroy();
@@ -51,8 +53,10 @@ public class Effect_Target : MonoBehaviour
 			{
 				Debug.LogError("Not TargetObj");
 			}
-			
-			TargetObj.SendMessage( stEndEvent );
+			else
+			{
+				TargetObj.SendMessage( stEndEvent );
+			}
 		}
 		else if( blDestroyFlg )
 		{
