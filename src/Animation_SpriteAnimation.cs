@@ -28,7 +28,7 @@ public class Animation_SpriteAnimation : Animation_DataLibrary
 	private void OnDestroy()
 	{
 		// Stopping by name only reaches coroutines started by string name, which is how
-		// tl2d_SpriteAnimationPlay starts them.
+		// tk2d_SpriteAnimationPlay starts them.
 		StopCoroutine("IE_JudgmentLoop");
 	}
 	
@@ -60,14 +60,14 @@ public class Animation_SpriteAnimation : Animation_DataLibrary
 		// visible.
 		for (int i = 0 ; i < tk2SpAmS.Length ; i++ )
 		{
-			tl2d_SpriteAnimationStop(i);
+			tk2d_SpriteAnimationStop(i);
 		}
 	}
 
 
 	//▼アニメーション制御.
 	//tk2d_SpriteAnimation再生.
-	public void tl2d_SpriteAnimationPlay( int AnimationIndex )
+	public void tk2d_SpriteAnimationPlay( int AnimationIndex )
 	{
 		if (tk2SpAmS.Length > AnimationIndex && null != tk2SpAmS[AnimationIndex])
 		{
@@ -80,7 +80,7 @@ public class Animation_SpriteAnimation : Animation_DataLibrary
 	}
 
 	//tk2d_SpriteAnimation停止.
-	public void tl2d_SpriteAnimationStop( int AnimationIndex )
+	public void tk2d_SpriteAnimationStop( int AnimationIndex )
 	{
 		if (tk2SpAmS.Length > AnimationIndex && null != tk2SpAmS[AnimationIndex])
 		{
@@ -101,6 +101,6 @@ public class Animation_SpriteAnimation : Animation_DataLibrary
 		{
 			yield return 0;
 		}
-		tl2d_SpriteAnimationStop( AnimationIndex );
+		tk2d_SpriteAnimationStop( AnimationIndex );
 	}
 }

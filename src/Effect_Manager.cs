@@ -48,7 +48,7 @@ public class Effect_Manager : MonoBehaviour
 		// values.
 		Effect_Instance( m_goTarget, m_stFunctionName, m_DestroyFlg );
 		// A false PlayFlg sets up the tween without starting it.
-		Effect_TweeAlphaPlaySetting( PlayFlg );
+		Effect_TweenAlphaPlaySetting( PlayFlg );
 	}
 
 	
@@ -57,7 +57,7 @@ public class Effect_Manager : MonoBehaviour
 		//定義.
 		Set_EffectData( m_rftype );
 		Effect_Instance( null, string.Empty, true );
-		Effect_TweeAlphaPlaySetting( PlayFlg );
+		Effect_TweenAlphaPlaySetting( PlayFlg );
 	}
 
 	public static void Effect_Play( EffectType m_rftype, bool m_DestroyFlg, bool PlayFlg = true )
@@ -65,7 +65,7 @@ public class Effect_Manager : MonoBehaviour
 		//定義.
 		Set_EffectData( m_rftype );
 		Effect_Instance( null, string.Empty, m_DestroyFlg );
-		Effect_TweeAlphaPlaySetting( PlayFlg );
+		Effect_TweenAlphaPlaySetting( PlayFlg );
 	}
 	
 	
@@ -191,12 +191,12 @@ public class Effect_Manager : MonoBehaviour
 		Ef_Target.TargetObj = m_goTarget;
 		Ef_Target.stEndEvent = m_stFunctionName;
 		Ef_Target.blDestroyFlg = m_DestroyFlg;
-		set_TweeAlpha( f_Dtime, f_From, f_To );
+		set_TweenAlpha( f_Dtime, f_From, f_To );
 	}
 	
 	
 	//Tween.
-	private static void set_TweeAlpha( float fDtime = 1, float fFrom = 1, float fTo = 0 )
+	private static void set_TweenAlpha( float fDtime = 1, float fFrom = 1, float fTo = 0 )
 	{
 		if( null == Ef_Target.TwAlp)
 			return;
@@ -210,7 +210,7 @@ public class Effect_Manager : MonoBehaviour
 		Ef_Target.TwAlp.duration = fDtime;
 	}
 	
-	public static void Effect_TweeAlphaPlaySetting( bool m_PlayFlg )
+	public static void Effect_TweenAlphaPlaySetting( bool m_PlayFlg )
 	{
 		if( null != Ef_Target && null != Ef_Target.TwAlp && m_PlayFlg ) Ef_Target.TwAlp.Play();
 	}

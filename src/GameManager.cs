@@ -133,7 +133,7 @@ public class GameManager : MonoBehaviour {
         Game_IStart();
 
         //ツィーンアルファアニメーションを再生・停止を指定
-        Effect_Manager.Effect_TweeAlphaPlaySetting(true);
+        Effect_Manager.Effect_TweenAlphaPlaySetting(true);
     }
 
     #region Start継承メソッド

@@ -52,7 +52,7 @@ public class EffectTests : WorldTest
 		Assert.Equal(name, Effect.name);
 		Assert.Equal((from, to, 0.8f, UITweener.Style.Once), (tw.from, tw.to, tw.duration, tw.style));
 		Assert.False(tw.enabled);
-		Effect_Manager.Effect_TweeAlphaPlaySetting(true);
+		Effect_Manager.Effect_TweenAlphaPlaySetting(true);
 		Run(0.7f);
 		Assert.NotNull(Effect);
 		Run(0.2f);

@@ -126,10 +126,10 @@ public class VisualTests : HostTest
 		Assert.False(meshes[0].enabled);
 		Assert.True(meshes[1].enabled);
 
-		player.tl2d_SpriteAnimationPlay(0);
-		player.tl2d_SpriteAnimationPlay(1);
-		player.tl2d_SpriteAnimationPlay(2);
-		player.tl2d_SpriteAnimationPlay(3); // no such animation
+		player.tk2d_SpriteAnimationPlay(0);
+		player.tk2d_SpriteAnimationPlay(1);
+		player.tk2d_SpriteAnimationPlay(2);
+		player.tk2d_SpriteAnimationPlay(3); // no such animation
 		Run(0.5f);
 		Assert.True(meshes[0].enabled && anims[0].Playing);
 		Run(0.6f);
