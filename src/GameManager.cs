@@ -186,11 +186,11 @@ public class GameManager : MonoBehaviour {
 	/// <param name="TypeName">Type name.</param>
   	protected void GameSoundSet(string TypeName = ""){
         //現在のシーンを再度参照
-        string intSceneNo = (string.Empty != TypeName) ? TypeName : Application.loadedLevelName;
+        string stSceneName = (string.Empty != TypeName) ? TypeName : Application.loadedLevelName;
         //登録されたAudioSourceは削除
         GC.C_AudioManager._Destroy(false);
         //シーン別にサウンドを再生
-        switch (intSceneNo) {
+        switch (stSceneName) {
         // Each call first clears the registered AudioSources through _Destroy(false), so this case
         // runs on its own before the per-scene call. The per-scene call then clears the list
         // again, so these SE only stay registered if _Destroy(false) keeps them.

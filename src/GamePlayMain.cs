@@ -48,7 +48,7 @@ public class GamePlayMain : Declaration_GamePlayMain
     private static bool HelpViweFlg = true;
     public MessageBox C_MessageBox;
 
-    private string[,] LoadCavText;
+    private string[,] LoadCsvText;
     private string[] stQuestionText;                    //質問文章
     private string[] stAnswer_SearchTag;                //回答Tag
     private string[] stAnswer_Text;                     //回答文章
@@ -505,7 +505,7 @@ public class GamePlayMain : Declaration_GamePlayMain
 	///////////////////////////////////////////
 	private void InitTextData()
 	{
-        LoadCavText = App_MainManager.Instance.Text_LoadCSV;
+        LoadCsvText = App_MainManager.Instance.Text_LoadCSV;
 		this.stQuestionText = new string[2];
 		this.stAnswer_SearchTag = new string[intMaxAnswer];
 		this.stAnswer_Text = new string[intMaxAnswer];
@@ -542,8 +542,8 @@ public class GamePlayMain : Declaration_GamePlayMain
 
         //テキスト更新
         C_TextField.uLbQuestionNumber.text = r_QuestionNo.ToString("00");
-        stQuestionText[0] = LoadCavText[intGyouSelectNo, 0].Substring(0, 1);
-        stQuestionText[1] = LoadCavText[intGyouSelectNo, 1];
+        stQuestionText[0] = LoadCsvText[intGyouSelectNo, 0].Substring(0, 1);
+        stQuestionText[1] = LoadCsvText[intGyouSelectNo, 1];
 
         //質問答えのシャッフル処理：答えランダム設定
         int i = 0; int intRandomNo = 0; int intTemp = 0;
@@ -562,20 +562,20 @@ public class GamePlayMain : Declaration_GamePlayMain
 
         // The third character of column 0 of an answer row holds the answer tag (A to D); the row
         // needs at least three characters.
-        stAnswer_SearchTag[0] = LoadCavText[intGyouSelectNo + AnswerPlusGyou[0, 0], 0].Substring(2, 1);
-        stAnswer_SearchTag[1] = LoadCavText[intGyouSelectNo + AnswerPlusGyou[0, 1], 0].Substring(2, 1);
-        stAnswer_SearchTag[2] = LoadCavText[intGyouSelectNo + AnswerPlusGyou[0, 2], 0].Substring(2, 1);
-        stAnswer_SearchTag[3] = LoadCavText[intGyouSelectNo + AnswerPlusGyou[0, 3], 0].Substring(2, 1);
+        stAnswer_SearchTag[0] = LoadCsvText[intGyouSelectNo + AnswerPlusGyou[0, 0], 0].Substring(2, 1);
+        stAnswer_SearchTag[1] = LoadCsvText[intGyouSelectNo + AnswerPlusGyou[0, 1], 0].Substring(2, 1);
+        stAnswer_SearchTag[2] = LoadCsvText[intGyouSelectNo + AnswerPlusGyou[0, 2], 0].Substring(2, 1);
+        stAnswer_SearchTag[3] = LoadCsvText[intGyouSelectNo + AnswerPlusGyou[0, 3], 0].Substring(2, 1);
 
-        stAnswer_Text[0] = LoadCavText[intGyouSelectNo + AnswerPlusGyou[0, 0], 1];
-        stAnswer_Text[1] = LoadCavText[intGyouSelectNo + AnswerPlusGyou[0, 1], 1];
-        stAnswer_Text[2] = LoadCavText[intGyouSelectNo + AnswerPlusGyou[0, 2], 1];
-        stAnswer_Text[3] = LoadCavText[intGyouSelectNo + AnswerPlusGyou[0, 3], 1];
+        stAnswer_Text[0] = LoadCsvText[intGyouSelectNo + AnswerPlusGyou[0, 0], 1];
+        stAnswer_Text[1] = LoadCsvText[intGyouSelectNo + AnswerPlusGyou[0, 1], 1];
+        stAnswer_Text[2] = LoadCsvText[intGyouSelectNo + AnswerPlusGyou[0, 2], 1];
+        stAnswer_Text[3] = LoadCsvText[intGyouSelectNo + AnswerPlusGyou[0, 3], 1];
 
-        stAnswer_Serif[0] = LoadCavText[intGyouSelectNo + AnswerPlusGyou[1, 0], 1];
-        stAnswer_Serif[1] = LoadCavText[intGyouSelectNo + AnswerPlusGyou[1, 1], 1];
-        stAnswer_Serif[2] = LoadCavText[intGyouSelectNo + AnswerPlusGyou[1, 2], 1];
-        stAnswer_Serif[3] = LoadCavText[intGyouSelectNo + AnswerPlusGyou[1, 3], 1];
+        stAnswer_Serif[0] = LoadCsvText[intGyouSelectNo + AnswerPlusGyou[1, 0], 1];
+        stAnswer_Serif[1] = LoadCsvText[intGyouSelectNo + AnswerPlusGyou[1, 1], 1];
+        stAnswer_Serif[2] = LoadCsvText[intGyouSelectNo + AnswerPlusGyou[1, 2], 1];
+        stAnswer_Serif[3] = LoadCsvText[intGyouSelectNo + AnswerPlusGyou[1, 3], 1];
     }
 
     private void QAText_View(int r_Index)
@@ -658,9 +658,9 @@ public class GamePlayMain : Declaration_GamePlayMain
         QuestionTypeM_MaxIndex = 0;
         QuestionTypeL_MaxIndex = 0;
 
-        if (LoadCavText == null)
+        if (LoadCsvText == null)
         {
-            Debug.Log(">>>>>QuestionIndexInit: LoadCavText=null");
+            Debug.Log(">>>>>QuestionIndexInit: LoadCsvText=null");
             return;
         }
 
@@ -671,7 +671,7 @@ public class GamePlayMain : Declaration_GamePlayMain
             int intIntervalIndex = intQuestionGroupRange * (i - 1) + 1;
             // Each difficulty can hold at most QuestionMAX (30) entries in QuestionIndex; more
             // blocks of one letter than that would overflow the array.
-            switch (LoadCavText[intIntervalIndex, 0].Substring(0, 1))
+            switch (LoadCsvText[intIntervalIndex, 0].Substring(0, 1))
             {
                 case "S":
                     QuestionIndex[0, QuestionTypeS_MaxIndex] = intIntervalIndex;
@@ -937,14 +937,14 @@ public class GamePlayMain : Declaration_GamePlayMain
         string stGalleryName = "Gallery_Chara" + CharacterTypeNo.ToString("00");
         // The gallery save stores one flag character per ending, indexed from 0, so ending N uses
         // position N-1.
-        int intGMemorynoTempo = App_MainManager.Instance._GalleryNo - 1;
-        int intTempo = int.Parse(App_DataManager.Instance._ReturnGameData_char(stGalleryName, intGMemorynoTempo).ToString());
+        int intGalleryIndex = App_MainManager.Instance._GalleryNo - 1;
+        int intGalleryFlag = int.Parse(App_DataManager.Instance._ReturnGameData_char(stGalleryName, intGalleryIndex).ToString());
         
         //ギャラリー記録
-        if (intTempo == 0)
+        if (intGalleryFlag == 0)
         {
             App_MainManager.Instance._NewEndingView = true;
-            App_DataManager.Instance._SAVEdate(stGalleryName, intGMemorynoTempo, '1');
+            App_DataManager.Instance._SAVEdate(stGalleryName, intGalleryIndex, '1');
         }
         //質問回答保存
         App_DataManager.Instance._SAVEArraydate(stScvDataName, stSaveCSV);
