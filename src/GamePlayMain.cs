@@ -644,7 +644,7 @@ public class GamePlayMain : Declaration_GamePlayMain
         C_AnswerButton.goAseButtonParent.SetActive(ViewFlg);
         if (ViewFlg == true)
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < intMaxAnswer; i++)
             {
                 QAText_View(i);
             }
@@ -725,17 +725,7 @@ public class GamePlayMain : Declaration_GamePlayMain
     {
         //確立係数0～1、0～19
         int intTemp = UnityEngine.Random.Range(1, 20);
-        bool boolTemp;
         if (intTemp > 7)
-        {
-            boolTemp = true;
-        }
-        else
-        {
-            boolTemp = false;
-        }
-
-        if (boolTemp == true)
         {
             if (intLoveGargPoint < QuestionTypeS_Loveline)
             {

@@ -14,10 +14,8 @@ namespace MyLibrary_CSVLoad{
         /// <param name="DebugFlg">デバッグ表示フラグ</param>
         public static string[,] CSVLoad(TextAsset CsvText, bool DebugFlg = false){
             // CSVファイルのパスから、CSVファイルを１行ずつ文字列で取り出す
-            string[,] EnumDate = SplitCsvGrid(CsvText.text);
-
             // DebugFlg is not read.
-            return EnumDate;
+            return SplitCsvGrid(CsvText.text);
         }
 
         private static string[,] SplitCsvGrid(string csvText){
