@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 4: answer questions.</summary>
+/// <summary>Answer questions.</summary>
 public class AnswerTests : HostTest
 {
 	/// <summary>The asked question's block, e.g. "M02".</summary>

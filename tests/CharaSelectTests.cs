@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 3: choose a character.</summary>
+/// <summary>Choose a character.</summary>
 public class CharaSelectTests : HostTest
 {
 	static App_MainManager.ClassAnimationChara Chara(int no) { return App_MainManager.Instance.C_AnimationChara[no - 1]; }

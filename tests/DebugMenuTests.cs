@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 16: the debug menu and the debug endings.</summary>
+/// <summary>The debug menu and the debug endings.</summary>
 public class DebugMenuTests : HostTest
 {
 	static float MenuY { get { return Obj("DebugMenu").transform.localPosition.y; } }

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using Scene = GameManager.enumSceneType;
 
-/// <summary>Job 12: change face and animation.</summary>
+/// <summary>Change face and animation.</summary>
 public class FaceTests : HostTest
 {
 	static bool Playing(int chara, string clip)

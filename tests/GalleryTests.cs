@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 7: the mini gallery picture; job 8: unlocking the complete and special endings.</summary>
+/// <summary>The mini gallery picture; unlocking the complete and special endings.</summary>
 public class GalleryTests : HostTest
 {
 	static string InfoText { get { return Obj("Window_GallaryInfo(Clone)").GetComponentsInChildren<UILabel>()[0].text; } }

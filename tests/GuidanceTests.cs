@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: close the guidance.</summary>
+/// <summary>Close the guidance.</summary>
 public class GuidanceTests : HostTest
 {
 	/// <summary>The guidance panel as GameStart_Start places it, under MainPanel's _SettingObject.</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 5: the retry offer after a bad answer.</summary>
+/// <summary>The retry offer after a bad answer.</summary>
 public class RetryTests : HostTest
 {
 	const string Window = "Window_AdsVideoPopUp(Clone)";

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 6: finish a round.</summary>
+/// <summary>Finish a round.</summary>
 public class RoundTests : HostTest
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 2: move between screens.</summary>
+/// <summary>Move between screens.</summary>
 public class ScreenTests : HostTest
 {
 	[Fact]

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 14: share, review, ads and the developer page.</summary>
+/// <summary>Share, review, ads and the developer page.</summary>
 public class SocialTests : HostTest
 {
 	[Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 1: start the game.</summary>
+/// <summary>Start the game.</summary>
 public class StartTests : HostTest
 {
 	[Fact]

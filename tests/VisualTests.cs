@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: the visual helpers, built as a scene holds them.</summary>
+/// <summary>The visual helpers, built as a scene holds them.</summary>
 public class VisualTests : HostTest
 {
 	static GameObject Child(string name, GameObject parent)
